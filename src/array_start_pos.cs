@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class array_start_pos : MonoBehaviour
+{
+}

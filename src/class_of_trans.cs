@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// One list of points.
+/// </summary>
+[System.Serializable]
+public class class_of_trans
+{
+	public Transform[] trasn;
+}
