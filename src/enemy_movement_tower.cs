@@ -116,11 +116,12 @@ public class enemy_movement_tower : MonoBehaviour
 				}
 			} else if (current_state_name == states [2]) {
 				anim_controller.SetBool ("being_react", false);
-				// After the reaction, the attack script is enabled and given this soldier's spawn
-				// id.
+				// After the reaction, the attack script is enabled, given this soldier's spawn id
+				// and started.
 				if (GetComponent<enemy_attacking_tower>() != null) {
 					GetComponent<enemy_attacking_tower> ().enabled = true;
 					GetComponent<enemy_attacking_tower> ().my_spawn_id (my_spawn_id_is);
+					GetComponent<enemy_attacking_tower> ().start_attack ();
 				}
 
 			} else if (current_state_name == states [3]) {
@@ -129,6 +130,7 @@ public class enemy_movement_tower : MonoBehaviour
 				if (GetComponent<enemy_attacking_tower>() != null) {
 					GetComponent<enemy_attacking_tower> ().enabled = true;
 					GetComponent<enemy_attacking_tower> ().my_spawn_id (my_spawn_id_is);
+					GetComponent<enemy_attacking_tower> ().start_attack ();
 				}
 			}
 		}

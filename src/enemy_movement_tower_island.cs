@@ -31,7 +31,8 @@ public class enemy_movement_tower_island : MonoBehaviour
 
 	void Start ()
 	{
-	
+		wandering_class_trans = GameObject.FindGameObjectWithTag ("wandering_pos").GetComponent<array_class_of_trans> ();
+		request_for_next_pos ();
 	}
 
 	// Update is called once per frame
@@ -198,6 +199,7 @@ public class enemy_movement_tower_island : MonoBehaviour
 		if (GetComponent<enemy_attacking_tower> () != null) {
 			GetComponent<enemy_attacking_tower> ().enabled = true;
 			GetComponent<enemy_attacking_tower> ().my_spawn_id (my_spawn_id_is);
+			GetComponent<enemy_attacking_tower> ().start_attack ();
 		} 
 	}
 

@@ -30,9 +30,9 @@ public class links : MonoBehaviour {
 		}
 		else
 		{
-			// On Amazon more_games_link1 is not reassigned and keeps its Play Store initializer.
 			rate_us_link = amazon_app_link;
 			more_games_link = amazon_more_games;
+			more_games_link1 = amazon_more_games;
 		}
 		
 		// Runs after the store choice, so on iPhone it overrides either store's links whatever

@@ -82,12 +82,11 @@ public class weapons_upgrade : MonoBehaviour {
 	{
 		disable_all ();
 		
-		// Only at menu step 11 is the main script told, by message name, that the player has left
-		// the upgrade screen.
+		// Only at menu step 11 is the menu tutorial moved on to its next step, 12.
 		if(tutorial_main_menu.is_tut_main_menu_running && 
 		   PlayerPrefs.GetInt ("tut_main_menu") == 11) 
 		{
-				main_script_obj.SendMessage("back_of_weapon_selection_tut");
+				main_script_obj.SendMessage("select_weapon");
 		}
 
 
