@@ -5,6 +5,14 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
+		/// <summary>
+		/// A component goes by the name of its object.
+		/// </summary>
+		public override string name {
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
+
 		public Transform transform {
 			get { return gameObject.transform; }
 		}

@@ -49,6 +49,11 @@ namespace UnityEngine
 			return components.OfType<T> ().FirstOrDefault ();
 		}
 
+		public T[] GetComponents<T> ()
+		{
+			return components.OfType<T> ().ToArray ();
+		}
+
 		public T GetComponentInParent<T> ()
 		{
 			for (Transform t = transform; t != null; t = t.parent) {

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		/// <summary>
 		/// Clones a GameObject with its children and components. References inside the clone point
