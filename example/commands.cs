@@ -92,8 +92,7 @@ public static class commands
 	}
 
 	/// <summary>
-	/// TYPE.MEMBER, a static value of a game or engine type, then members of that value; a
-	/// member may be a method that takes nothing.
+	/// TYPE.MEMBER, a static value of a game or engine type, then members of that value.
 	/// </summary>
 	static object get (string path)
 	{
@@ -104,8 +103,7 @@ public static class commands
 			Type t = i == 1 ? type : value.GetType ();
 			BindingFlags flags = (i == 1 ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public;
 			FieldInfo f = t.GetField (parts [i], flags);
-			PropertyInfo p = t.GetProperty (parts [i], flags);
-			value = f != null ? f.GetValue (value) : p != null ? p.GetValue (value) : t.GetMethod (parts [i], flags, Type.EmptyTypes).Invoke (value, null);
+			value = f != null ? f.GetValue (value) : t.GetProperty (parts [i], flags).GetValue (value);
 		}
 		return value;
 	}
@@ -120,8 +118,6 @@ public static class commands
 			return ((float)value).ToString (CultureInfo.InvariantCulture);
 		if (value is IEnumerable && !(value is string))
 			return "[" + string.Join (", ", ((IEnumerable)value).Cast<object> ().Select (describe)) + "]";
-		if (value is class_of_trans)
-			return describe (((class_of_trans)value).trasn);
 		return value.ToString ();
 	}
 }

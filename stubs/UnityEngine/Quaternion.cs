@@ -15,10 +15,5 @@ namespace UnityEngine
 			q.euler = new Vector3 (x, y, z);
 			return q;
 		}
-
-		public override string ToString ()
-		{
-			return euler.ToString ();
-		}
 	}
 }
