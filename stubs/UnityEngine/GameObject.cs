@@ -1,5 +1,4 @@
 // Stand-in for Unity's GameObject: components, active flag, tags, messages and look-ups.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
