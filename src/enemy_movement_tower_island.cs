@@ -38,8 +38,10 @@ public class enemy_movement_tower_island : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		golden_bullet_start = false;
-		start_movement ();
+		if (golden_bullet_start) {
+			golden_bullet_start = false;
+			start_movement ();
+		}
 		if (is_normal_moving) {
 			// speed is in units per second; at 15 and 60 fps, each step is 0.25.
 			float step_is = speed * Time.deltaTime;

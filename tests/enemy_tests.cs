@@ -95,14 +95,16 @@ public class enemy_tests : scene_test
 	}
 
 	/// <summary>
-	/// A hit on the walking island patrol, through its hit and reaction states, hands the roamer
-	/// to enemy_attacking_1.
+	/// A hit on the walking island patrol stops it where it was hit, and its hit and reaction
+	/// states hand the roamer to enemy_attacking_1.
 	/// </summary>
 	static void hit_roamer ()
 	{
 		run ("load mission", "frames 3", "call roamer hit_play_2");
+		Vector3 hit_at = at ("roamer");
 		pass ("roamer", "hit_state");
 		pass ("roamer", "walk");
+		Assert.True (at ("roamer") == hit_at);
 		pass ("roamer", "first_reaction_state");
 		pass ("roamer", "walk");
 	}
@@ -211,6 +213,11 @@ public class enemy_tests : scene_test
 		pass ("roamer", "idle_state");
 		pass ("roamer", "walk");
 		Assert.True (at ("roamer").x > at ("walk_point_1").x);
+		run ("load mission", "frames 150", "call roamer hit_play_2");
+		pass ("roamer", "hit_state_2");
+		pass ("roamer", "idle");
+		Assert.False (part<enemy_movement_tower_island> ("roamer").enabled);
+		Assert.True (part<enemy_attacking_1> ("roamer").enabled);
 		hit_roamer ();
 		Assert.False (part<enemy_movement_tower_island> ("roamer").enabled);
 		Assert.True (part<enemy_attacking_1> ("roamer").enabled);
