@@ -167,8 +167,9 @@ public class enemy_attacking_1 : MonoBehaviour
 											}
 
 											// wait is set again only by true_bool, and only while
-											// "attack" is true. Each shot closes the gate.
-											if (wait == true) 
+											// "attack" is true. Each shot closes the gate, and shots
+											// leave only in the shooting state.
+											if (wait == true && current_state_name == states [0]) 
 											{
 													wait = false;
 													anim_controller.speed = 0.7f;

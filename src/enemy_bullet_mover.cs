@@ -27,7 +27,7 @@ public class enemy_bullet_mover : MonoBehaviour
 				define_damage ();
 		}
 			transform.LookAt (target);
-		if (on_boat == true) 
+		if (on_boat == true && player != null) 
 		{
 				// On a boat, the target is replaced by a random pos_to_shoot_heli point.
 				target = player.GetComponent<player_damage_controller>().pos_to_shoot_heli[Random.Range(0, player.GetComponent<player_damage_controller>().pos_to_shoot_heli.Length)].transform.position;

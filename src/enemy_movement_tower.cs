@@ -235,6 +235,11 @@ public class enemy_movement_tower : MonoBehaviour
 			}else{
 				anim_controller.SetBool("running",true);
 				move = true;
+				// The attack script runs the soldier to pos_to_shoot and attacks on arrival; this
+				// script stops, as start_attack would stop it.
+				GetComponent<enemy_attacking_tower >().enabled = true;
+				GetComponent<enemy_attacking_tower> ().next_pos_is (pos_to_shoot.transform, 1);
+				enabled = false;
 			}
 			GetComponent<enemy_attacking_tower>().my_spawn_id (my_spawn_id_is);
 		} 

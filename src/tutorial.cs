@@ -79,7 +79,7 @@ public class tutorial : MonoBehaviour
 			
 			if(hitt != null && hitt.tag == "enemy_soldier")
 			{
-				GameObject.FindGameObjectWithTag("enemy_soldier").GetComponent<enemy_movement2>().enabled = false;
+				hitt.GetComponent<enemy_movement2>().enabled = false;
 				
 				Invoke("off_mouse_look_script",0.2f);
 				

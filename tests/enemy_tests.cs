@@ -125,8 +125,10 @@ public class enemy_tests : scene_test
 		Assert.True (part<Animator> ("roamer").GetBool ("running"));
 		run ("call roamer play_hit_2");
 		Vector3 hit_at = at ("roamer");
+		int fired = enemy_alarm_manager.bullets_count_enemy;
 		pass ("roamer", "hit_state");
 		Assert.True (at ("roamer") == hit_at);
+		Assert.Equal (fired, enemy_alarm_manager.bullets_count_enemy);
 		pass ("roamer", "walk");
 		Assert.False (part<Animator> ("roamer").GetBool ("being_hit"));
 		run ("frames 90");
@@ -193,7 +195,7 @@ public class enemy_tests : scene_test
 	}
 
 	[Fact]
-	public void a_hit_while_idle_hands_over_at_once_and_an_alert_after_a_hit_is_ignored ()
+	public void a_hit_while_idle_hands_over_at_once_an_alert_after_a_hit_is_ignored_and_one_with_a_post_runs_there ()
 	{
 		run ("load mission", "frames 90", "call tower_guard hit_play_2", "call tower_guard start_action");
 		Assert.False (part<enemy_attacking_tower> ("tower_guard").enabled);
@@ -202,6 +204,15 @@ public class enemy_tests : scene_test
 		Assert.True (part<enemy_attacking_tower> ("tower_guard").enabled);
 		Assert.True (part<Animator> ("tower_guard").GetBool ("attack"));
 		run ("load mission", "call tower_guard start_action");
+		Assert.True (part<Animator> ("tower_guard").GetBool ("attack"));
+		run ("load mission", "frames 90");
+		part<enemy_movement_tower> ("tower_guard").pos_to_shoot = obj ("tower_guard_cover_1");
+		run ("call tower_guard start_action");
+		pass ("tower_guard", "idle_state");
+		pass ("tower_guard", "walk");
+		Assert.False (part<enemy_movement_tower> ("tower_guard").enabled);
+		run ("frames 60");
+		Assert.True (Vector3.Distance (at ("tower_guard"), at ("tower_guard_cover_1")) <= 0.2f);
 		Assert.True (part<Animator> ("tower_guard").GetBool ("attack"));
 	}
 

@@ -48,7 +48,7 @@ public class mission_tests : scene_test
 	}
 
 	[Fact]
-	public void the_aim_step_waits_while_the_ray_misses_or_hits_no_soldier ()
+	public void the_aim_step_waits_while_the_ray_misses_or_hits_no_soldier_and_stops_the_soldier_hit ()
 	{
 		run ("load mission", "prefs tut 4");
 		obj ("main_camera").transform.rotation = Quaternion.Euler (0, 90, 0);
@@ -58,6 +58,16 @@ public class mission_tests : scene_test
 		obj ("main_camera").transform.rotation = Quaternion.identity;
 		run ("frames 5");
 		Assert.Equal (4, pref ("tut"));
+		Assert.True (part<enemy_movement2> ("soldier").enabled);
+		GameObject nearer = new GameObject ("nearer");
+		nearer.tag = "enemy_soldier";
+		nearer.transform.position = new Vector3 (0, 1, 5);
+		nearer.AddComponent<SphereCollider> ();
+		nearer.AddComponent<enemy_movement2> ();
+		obj ("bullet").transform.position = new Vector3 (0, -5, 2);
+		run ("frames 1");
+		Assert.Equal (5, pref ("tut"));
+		Assert.False (nearer.GetComponent<enemy_movement2> ().enabled);
 		Assert.True (part<enemy_movement2> ("soldier").enabled);
 	}
 
