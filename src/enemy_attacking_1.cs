@@ -180,7 +180,7 @@ public class enemy_attacking_1 : MonoBehaviour
 														i_am_alarmed = true;
 														enemy_alarm_manager.enemy_alarmed++;
 													}
-													GameObject temp_bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+													GameObject temp_bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 													enemy_alarm_manager.bullets_count_enemy++;
 													enemy_alarm_manager_obj.SendMessage("check_for_sound");
 													enemy_bullet_mover temp_script = temp_bullet.GetComponent<enemy_bullet_mover> ();

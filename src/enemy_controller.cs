@@ -125,7 +125,7 @@ public class enemy_controller : MonoBehaviour
 				if (anim.IsPlaying (current_animation) == false) {
 						anim.CrossFade (current_animation, 0.01f);
 						if (current_animation == animations [5]) {
-								GameObject temp_bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+								GameObject temp_bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 								
 								enemy_bullet_mover temp_script = temp_bullet.GetComponent<enemy_bullet_mover> ();
 								// x offset is an integer from -2 to 1. y is a float from -1.5 to

@@ -44,7 +44,7 @@ public class moving_car_script : MonoBehaviour {
 				yes_spawn = false;
 			}
 			else{
-				GameObject clone= Instantiate(gentleman_prefab[temp_var],pos_to_gen_gentle_man[temp_var].position,Quaternion.identity) as GameObject;
+				GameObject clone= Instantiate(gentleman_prefab[temp_var],pos_to_gen_gentle_man[temp_var].position,Quaternion.identity);
 				clone.SendMessage("my_spawn_is_gentleman_is",temp_var);
 				temp_var = temp_var+1;
 
