@@ -68,9 +68,8 @@ public class enemy_controller : MonoBehaviour
 				anim.CrossFade (animations [7], 0.01f);
 				current_animation = animations [7];
 				gui_script = GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ();
-				int temp = GameManager.level_no;
 				// The arrow marker is shown only on levels up to 9.
-				if(temp <= 9 && arrow_ptr != null)
+				if(GameManager.level_no <= 9 && arrow_ptr != null)
 				{
 					arrow_ptr.SetActive(true);
 				}
@@ -283,8 +282,7 @@ public class enemy_controller : MonoBehaviour
 				is_soldier_dead = true;
 				gameObject.tag = "dead_soldier";
 				GameManager.soldier_killed++;
-				InGameGUI temp_gui_script = GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ();
-				temp_gui_script.update_soldier_killed ();
+				GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ().update_soldier_killed ();
 				Destroy (gameObject, 4f);
 		}
 		public void my_spawn_id(int id)

@@ -113,8 +113,7 @@ public class enemy_movement_tower_island : MonoBehaviour
 
 	public void play_idle_anim ()
 	{
-		int temp_idle = UnityEngine.Random.Range (0, 3);
-		anim_controller.SetFloat ("rand_idle", temp_idle);
+		anim_controller.SetFloat ("rand_idle", UnityEngine.Random.Range (0, 3));
 		anim_controller.SetFloat ("mover_speed", 0.1f);
 		waiting_end_state = true;
 		wait_for_anim_start = true;

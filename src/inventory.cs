@@ -33,8 +33,7 @@ public class inventory : MonoBehaviour
 
 	void Awake()
 	{		
-		string temp = weapon_number.ToString();
-		weapon_name = "weapon_" + temp + "_" + inventory_name;
+		weapon_name = "weapon_" + weapon_number.ToString() + "_" + inventory_name;
 	}
 
 
@@ -100,8 +99,6 @@ public class inventory : MonoBehaviour
 
 			total_coins = total_coins - upgrade_price;
 			PlayerPrefs.SetInt("total_coins", total_coins);	
-			
-			GameObject temp_root = transform.root.gameObject;
 			
 			sel_obj.show_total_coins();
 		}
