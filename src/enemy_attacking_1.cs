@@ -10,8 +10,8 @@ public class enemy_attacking_1 : MonoBehaviour
 {
 		public bool simple_gangster;
 		bool get_pos_bool;
-		int i;
-		int iterator;
+		int route_index;
+		int attack_count;
 		public bool i_am_alarmed;
 		bool once;
 		public Animator anim_controller;
@@ -39,16 +39,16 @@ public class enemy_attacking_1 : MonoBehaviour
 		int counter;
 		dest_positions attacking_pos_class;
 		bool is_running;
-		bool new_once;
+		bool locked_on_player;
 		int shoot_counter;
 		int temp_int;
 		Transform player_transform;
 		bool golden_bullet_start;
-		Vector3 temp_pos;
+		Vector3 aim_point;
 		int pos_int_count;
-		int temp;
-		bool wait;
-		Transform temp_pos123;
+		int frames_in_state;
+		bool shot_ready;
+		Transform shoot_target;
 		RaycastHit hit;
 		int hit_bullet_count;
 
@@ -136,23 +136,23 @@ public class enemy_attacking_1 : MonoBehaviour
 											{
 													anim_controller.SetBool("Idle",false);
 											}
-											// temp counts frames in the state. Once it passes
-											// max_shooting_allowed, the aim point is re-rolled and
-											// the wait for the state ends, so check_end_state runs
+											// Once frames_in_state passes max_shooting_allowed,
+											// the aim point is re-rolled and the wait for the
+											// state ends, so check_end_state runs
 											// from the next frame. With max 3, that happens on the
 											// fifth frame.
-											if (temp <= max_shooting_allowed)
+											if (frames_in_state <= max_shooting_allowed)
 											{
-													temp++;
+													frames_in_state++;
 											}
 											else
 											{
 													// Integer Random.Range excludes the upper bound.
 													// With max 3 the offset is one of -3 to 2 on x and
 													// on y.
-													temp_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+													aim_point = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 													wait_for_anim_start = false;
-													temp = 0;
+													frames_in_state = 0;
 													if(no_player)
 													{
 														gameObject.SendMessage("player_find");
@@ -162,16 +162,16 @@ public class enemy_attacking_1 : MonoBehaviour
 											// the first shooting frame.
 											if(pos_bool)
 											{
-												temp_pos = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+												aim_point = new Vector3 (cam_transform.position.x + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 												pos_bool = false;
 											}
 
-											// wait is set again only by true_bool, and only while
-											// "attack" is true. Each shot closes the gate, and shots
-											// leave only in the shooting state.
-											if (wait == true && current_state_name == states [0]) 
+											// shot_ready is set again only by ready_next_shot, and
+											// only while "attack" is true. Each shot closes the gate,
+											// and shots leave only in the shooting state.
+											if (shot_ready == true && current_state_name == states [0]) 
 											{
-													wait = false;
+													shot_ready = false;
 													anim_controller.speed = 0.7f;
 													// Each soldier adds itself to enemy_alarmed only
 													// once, on its first shot.
@@ -193,36 +193,36 @@ public class enemy_attacking_1 : MonoBehaviour
 													bullet_count_extra++;
 													// Target choice: the first shot of an attack
 													// (get_pos_bool is reset in start_attack) uses
-													// target_manager until new_once is set, except on
-													// the third attack. simple_gangster always uses
+													// target_manager until locked_on_player is set, except
+													// on the third attack. simple_gangster always uses
 													// target_manager. Otherwise the third attack aims at
 													// the player, and every other shot keeps the
 													// previous target.
-													if(!new_once && iterator != 3 && get_pos_bool == false)
+													if(!locked_on_player && attack_count != 3 && get_pos_bool == false)
 													{
-														temp_pos123 = GameObject.FindGameObjectWithTag("target_manager_for_enemy").GetComponent<target_manager>().give_me_pos_to_shoot();
+														shoot_target = GameObject.FindGameObjectWithTag("target_manager_for_enemy").GetComponent<target_manager>().give_me_pos_to_shoot();
 														get_pos_bool = true;
 													}
 													else if(simple_gangster == true)
 													{
-														temp_pos123 = GameObject.FindGameObjectWithTag("target_manager_for_enemy").GetComponent<target_manager>().give_me_pos_to_shoot();
+														shoot_target = GameObject.FindGameObjectWithTag("target_manager_for_enemy").GetComponent<target_manager>().give_me_pos_to_shoot();
 													}
-													else if(iterator == 3 && simple_gangster == false)
+													else if(attack_count == 3 && simple_gangster == false)
 													{
-														temp_pos123 = player_transform;
+														shoot_target = player_transform;
 													}
 													// When the target is the player, the bullet goes to
 													// the randomised point near the camera. Every fifth
 													// such bullet goes to a random pos_to_shoot_heli
 													// point.
-													if(temp_pos123 == player_transform)
+													if(shoot_target == player_transform)
 													{
-															if(new_once == false)
+															if(locked_on_player == false)
 															{
-																new_once = true;
+																locked_on_player = true;
 															}
 															transform.LookAt (player_transform.position);
-															temp_script.target = temp_pos;
+															temp_script.target = aim_point;
 															bullet_count++;
 															if (bullet_count % 5 == 0) 
 															{
@@ -231,15 +231,15 @@ public class enemy_attacking_1 : MonoBehaviour
 													}
 													else
 													{
-														transform.LookAt (temp_pos123.transform.position);
-														temp_script.target = temp_pos123.transform.position;
+														transform.LookAt (shoot_target.transform.position);
+														temp_script.target = shoot_target.transform.position;
 													}
 											}	
 									}
 
-									// Scheduled on every frame spent in the state. true_bool
-									// reopens the shot gate about 0.005 s later.
-									Invoke ("true_bool", 0.005f);
+									// Scheduled on every frame spent in the state.
+									// ready_next_shot reopens the shot gate about 0.005 s later.
+									Invoke ("ready_next_shot", 0.005f);
 								
 							} 
 							else 
@@ -256,11 +256,11 @@ public class enemy_attacking_1 : MonoBehaviour
 
 	}
 
-		void true_bool()
+		void ready_next_shot()
 		{
 					if (anim_controller.GetBool ("attack") == false)
 							return;
-					wait = true;
+					shot_ready = true;
 		}
 		bool no_player;
 
@@ -273,14 +273,14 @@ public class enemy_attacking_1 : MonoBehaviour
 		}
 
 	/// <summary>
-	/// iterator counts attacks, and the third one changes the target choice above.
+	/// attack_count counts attacks, and the third one changes the target choice above.
 	/// max_shooting_allowed is 1 to 4. It sets both the number of shooting loops and the aim
 	/// spread.
 	/// </summary>
 	public void start_attack ()
 	{
 			get_pos_bool = false;
-			iterator = iterator + 1;
+			attack_count = attack_count + 1;
 			is_running = false;
 			max_shooting_allowed = Random.Range (1, 5);		
 			anim_controller.SetBool ("hide", true);
@@ -321,7 +321,7 @@ public class enemy_attacking_1 : MonoBehaviour
 								
 									shoot_counter = 0;
 									anim_controller.SetBool ("shoot", false);
-									wait = false;
+									shot_ready = false;
 								
 									{
 											anim_controller.SetBool ("attack", false);
@@ -372,17 +372,17 @@ public class enemy_attacking_1 : MonoBehaviour
 					}
 	}
 		/// <summary>
-		/// i cycles through this spawn id's positions and wraps to 0. With 3 positions the order is
-		/// 0, 1, 2, 0. An empty list fails on index 0.
+		/// route_index cycles through this spawn id's positions and wraps to 0. With 3 positions
+		/// the order is 0, 1, 2, 0. An empty list fails on index 0.
 		/// </summary>
 		public void request_for_next_attacking_pos ()
 		{
-				if (i >= attacking_pos_class.array_class_of_trans [my_spawn_id_is].trasn.Length) 
+				if (route_index >= attacking_pos_class.array_class_of_trans [my_spawn_id_is].trasn.Length) 
 				{
-						i = 0;
+						route_index = 0;
 				}
-				Transform target_transform_is = attacking_pos_class.array_class_of_trans [my_spawn_id_is].trasn [i];
-				 this.i = this.i + 1;
+				Transform target_transform_is = attacking_pos_class.array_class_of_trans [my_spawn_id_is].trasn [route_index];
+				 this.route_index = this.route_index + 1;
 				next_pos_is (target_transform_is, 1);
 		}
 

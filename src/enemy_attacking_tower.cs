@@ -11,8 +11,8 @@ public class enemy_attacking_tower : MonoBehaviour
 {
 
 	private bool get_pos_bool;
-	private int i;
-	private int iterator;
+	private int route_index;
+	private int attack_count;
 	public float speed = 5.0f;
 	private int mover_pos_number = -1;
 	public Animator anim_controller;
@@ -26,8 +26,8 @@ public class enemy_attacking_tower : MonoBehaviour
 	private int max_shooting_allowed = 5;
 	private int bullet_count;
 	private int bullet_count_extra;
-	private bool new_once;
-	private Transform temp_pos123;
+	private bool locked_on_player;
+	private Transform shoot_target;
 	private bool pos_bool = true;
 	public Transform[] shoot_point = new Transform[2];
 	private position_distributor pos_distributor;
@@ -40,10 +40,10 @@ public class enemy_attacking_tower : MonoBehaviour
 	private int temp_int;
 	private Transform player_transform;
 	private bool golden_bullet_start;
-	private Vector3 temp_pos;
+	private Vector3 aim_point;
 	private int pos_int_count;
-	private int temp;
-	private bool wait;
+	private int frames_in_state;
+	private bool shot_ready;
 	private int shoot_pos_int;
 	private Transform target_to_shoot;
 
@@ -99,27 +99,27 @@ public class enemy_attacking_tower : MonoBehaviour
 			if (wait_for_anim_start) {
 			
 				if (anim_controller.GetCurrentAnimatorStateInfo (0).IsName (current_state_name)) {
-					// temp counts frames spent in the shooting state. With max_shooting_allowed 2,
-					// it goes 0→1→2→3, and the fourth matching frame re-rolls the aim point and
-					// switches to the leave phase.
-					if (temp <= max_shooting_allowed) {
-						temp++;
+					// frames_in_state counts frames spent in the shooting state. With
+					// max_shooting_allowed 2, it goes 0→1→2→3, and the fourth matching frame re-rolls
+					// the aim point and switches to the leave phase.
+					if (frames_in_state <= max_shooting_allowed) {
+						frames_in_state++;
 					} else {
 						// The integer Random.Range excludes its maximum. With a limit of 2, the x
 						// and y offsets fall in -2..1, and z stays at the camera's.
-						temp_pos = new Vector3 (cam_transform.position.x + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+						aim_point = new Vector3 (cam_transform.position.x + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 						wait_for_anim_start = false;
-						temp = 0;
+						frames_in_state = 0;
 					}
 					if (pos_bool) {
-						temp_pos = new Vector3 (cam_transform.position.x + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
+						aim_point = new Vector3 (cam_transform.position.x + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.y + UnityEngine.Random.Range (-max_shooting_allowed, max_shooting_allowed), cam_transform.position.z);
 						pos_bool = false;
 					}
 
-					// wait starts false, so the first shot comes only after true_bool has run. The
-					// Invoke below is queued on every frame spent in the state.
-					if (wait) {
-						wait = false;
+					// shot_ready starts false, so the first shot comes only after ready_next_shot has
+					// run. The Invoke below is queued on every frame spent in the state.
+					if (shot_ready) {
+						shot_ready = false;
 						anim_controller.speed = 0.7f;
 						GameObject bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 						enemy_bullet_mover bullet_controller = bullet.GetComponent<enemy_bullet_mover> ();
@@ -130,21 +130,21 @@ public class enemy_attacking_tower : MonoBehaviour
 						bullet_count_extra++;
 						// Before the third start_attack, the target comes from target_manager,
 						// fetched once per attack. On the third it becomes the player, and
-						// new_once then keeps it there.
-						if (!new_once && iterator != 3 && !get_pos_bool) {
+						// locked_on_player then keeps it there.
+						if (!locked_on_player && attack_count != 3 && !get_pos_bool) {
 							
-								temp_pos123 = GameObject.FindGameObjectWithTag ("target_manager_for_enemy").GetComponent<target_manager> ().give_me_pos_to_shoot ();
+								shoot_target = GameObject.FindGameObjectWithTag ("target_manager_for_enemy").GetComponent<target_manager> ().give_me_pos_to_shoot ();
 							get_pos_bool = true;
-						} else if (iterator == 3) {
-							temp_pos123 = player_transform;
+						} else if (attack_count == 3) {
+							shoot_target = player_transform;
 						}
-						if (temp_pos123 == player_transform) {
-							if (!new_once) {
-								new_once = true;
+						if (shoot_target == player_transform) {
+							if (!locked_on_player) {
+								locked_on_player = true;
 							
 							}
 							transform.LookAt (player_transform.position);
-							bullet_controller.target = temp_pos;
+							bullet_controller.target = aim_point;
 							bullet_count++;
 							// Every fifth bullet aimed at the player targets a random
 							// pos_to_shoot_heli point instead of the jittered camera point.
@@ -152,17 +152,17 @@ public class enemy_attacking_tower : MonoBehaviour
 								bullet_controller.target = player_transform.GetComponent<player_damage_controller> ().pos_to_shoot_heli [UnityEngine.Random.Range (0, player_transform.GetComponent<player_damage_controller> ().pos_to_shoot_heli.Length)].transform.position;
 							}
 						} else {
-							transform.LookAt (temp_pos123.transform.position);
-							bullet_controller.target = temp_pos123.transform.position;
+							transform.LookAt (shoot_target.transform.position);
+							bullet_controller.target = shoot_target.transform.position;
 
 						}
 
 
 					}
 
-					// true_bool re-arms firing only while "attack" is set, so clearing "attack"
-					// stops further shots even if calls are still queued.
-					Invoke ("true_bool", 0.005f);
+					// ready_next_shot re-arms firing only while "attack" is set, so clearing
+					// "attack" stops further shots even if calls are still queued.
+					Invoke ("ready_next_shot", 0.005f);
 				}
 			} else {
 				check_end_state ();
@@ -170,11 +170,11 @@ public class enemy_attacking_tower : MonoBehaviour
 		}
 	}
 
-	void true_bool ()
+	void ready_next_shot ()
 	{
 		if (!anim_controller.GetBool ("attack"))
 			return;
-		wait = true;
+		shot_ready = true;
 	}
 
 	/// <summary>
@@ -196,7 +196,7 @@ public class enemy_attacking_tower : MonoBehaviour
 			GetComponent<enemy_movement_tower> ().enabled = false;
 		}
 		get_pos_bool = false;
-		iterator++;
+		attack_count++;
 		is_running = false;
 		// The integer overload gives 1 or 2. This value caps the burst count and also scales the
 		// aim jitter.
@@ -236,7 +236,7 @@ public class enemy_attacking_tower : MonoBehaviour
 					} else {
 						anim_controller.SetBool ("one_farme", true);
 					}
-					wait = false;
+					shot_ready = false;
 					anim_controller.SetBool ("attack", false);
 					waiting_end_state = true;
 					wait_for_anim_start = true;
@@ -273,7 +273,7 @@ public class enemy_attacking_tower : MonoBehaviour
 	{
 		// The current point is taken, then the index advances and wraps. With two points, the
 		// order is 0, 1, 0, 1.
-		Transform temp_pos = shoot_point[shoot_pos_int];
+		Transform next_point = shoot_point[shoot_pos_int];
 		shoot_pos_int++;
 		if (shoot_pos_int >= shoot_point.Length) {
 			shoot_pos_int = 0;
@@ -281,7 +281,7 @@ public class enemy_attacking_tower : MonoBehaviour
 
  
 
-		next_pos_is (temp_pos, 1);
+		next_pos_is (next_point, 1);
 	}
 		
 	public void next_pos_is(Transform target_transform_is,int next_pos_number)
