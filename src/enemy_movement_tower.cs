@@ -8,7 +8,7 @@ using UnityEngine;
 public class enemy_movement_tower : MonoBehaviour
 {
 	public Transform[] pos_to_move;
-	private int temp_length=0;
+	private int next_pos_index=0;
 	public float speed = 2.0f;
 	private int mover_pos_number = -1;
 	public Animator anim_controller;
@@ -19,9 +19,9 @@ public class enemy_movement_tower : MonoBehaviour
 	private Transform target_transform;
 	private bool is_normal_moving;
 	private array_class_of_trans wandering_class_trans;
-	private int switcher = -1;
+	private int route_index = -1;
 	private bool waiting_end_state, wait_for_anim_start;
-	private bool is_chukanna;
+	private bool has_reacted;
 	private bool is_hitted;
 	private int counter;
 	private bool golden_bullet_start;
@@ -99,9 +99,9 @@ public class enemy_movement_tower : MonoBehaviour
 				request_for_next_pos ();
 			} else if (current_state_name == states [1]) {
 				anim_controller.SetBool ("being_hit", false);
-				// is_chukanna lets the reaction after a hit play only once.
-				if (!is_chukanna) {
-					is_chukanna = true;
+				// has_reacted lets the reaction after a hit play only once.
+				if (!has_reacted) {
+					has_reacted = true;
 					anim_controller.SetBool ("being_react", true);
 					// The integer Range(0, 3) gives 0, 1 or 2, so about one time in three the
 					// second reaction variant is chosen.
@@ -156,11 +156,11 @@ public class enemy_movement_tower : MonoBehaviour
 	{
 		// The index is wrapped before use so it stays inside pos_to_move. With three points, the
 		// order is 0, 1, 2, 0.
-		if (temp_length >= pos_to_move.Length) {
-			temp_length = 0;
+		if (next_pos_index >= pos_to_move.Length) {
+			next_pos_index = 0;
 		}
-		next_pos_is (pos_to_move[temp_length], temp_length);
-		temp_length++;
+		next_pos_is (pos_to_move[next_pos_index], next_pos_index);
+		next_pos_index++;
 	}
 
 	public void next_pos_is (Transform target_transform_is,int next_pos_number)
@@ -202,8 +202,8 @@ public class enemy_movement_tower : MonoBehaviour
 		if (is_normal_moving) {
 			is_normal_moving = false;
 
-			if (!is_chukanna) {
-				is_chukanna = true;
+			if (!has_reacted) {
+				has_reacted = true;
 				anim_controller.SetBool ("being_react", true);
 				Invoke ("make_false", 0.3f);
 				if (UnityEngine.Random.Range (0, 3) == 1) {

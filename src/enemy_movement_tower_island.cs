@@ -18,9 +18,9 @@ public class enemy_movement_tower_island : MonoBehaviour
 	private Transform target_transform;
 	private bool is_normal_moving;
 	private array_class_of_trans wandering_class_trans;
-	private int switcher = -1;
+	private int route_index = -1;
 	private bool waiting_end_state, wait_for_anim_start;
-	private bool is_chukanna;
+	private bool has_reacted;
 	private bool is_hitted;
 	private int counter;
 	private bool golden_bullet_start;
@@ -77,8 +77,8 @@ public class enemy_movement_tower_island : MonoBehaviour
 				request_for_next_pos ();
 			} else if (current_state_name == states [1]) {
 				anim_controller.SetBool ("being_hit", false);
-				if (!is_chukanna) {
-					is_chukanna = true;
+				if (!has_reacted) {
+					has_reacted = true;
 					anim_controller.SetBool ("being_react", true);
 					if (UnityEngine.Random.Range (0, 3) == 1) {
 						anim_controller.SetFloat ("rand_reaction", 1.0f);
@@ -128,17 +128,16 @@ public class enemy_movement_tower_island : MonoBehaviour
 
 	public void request_for_next_pos ()
 	{
-		// switcher starts at -1, so the first call picks index 0. After that the index cycles:
+		// route_index starts at -1, so the first call picks index 0. After that the index cycles:
 		// with three points, 0, 1, 2, 0.
-		int temp_length = wandering_class_trans.class_of_trans_array [my_spawn_id_is].trasn.Length;
-		temp_length--;
-		if (switcher == temp_length) {
-			switcher = 0;
+		int last_index = wandering_class_trans.class_of_trans_array [my_spawn_id_is].trasn.Length - 1;
+		if (route_index == last_index) {
+			route_index = 0;
 		} else {
-			switcher++;
+			route_index++;
 		}
-		Transform temp_pos = wandering_class_trans.class_of_trans_array [my_spawn_id_is].trasn [switcher];
-		next_pos_is (temp_pos, switcher);
+		Transform next_point = wandering_class_trans.class_of_trans_array [my_spawn_id_is].trasn [route_index];
+		next_pos_is (next_point, route_index);
 	}
 
 	public void next_pos_is (Transform target_transform_is, int next_pos_number)
@@ -179,8 +178,8 @@ public class enemy_movement_tower_island : MonoBehaviour
 		}
 		if (is_normal_moving) {
 			is_normal_moving = false;
-			if (!is_chukanna) {
-				is_chukanna = true;
+			if (!has_reacted) {
+				has_reacted = true;
 				anim_controller.SetBool ("being_react", true);
 				if (UnityEngine.Random.Range (0, 3) == 1) {
 					anim_controller.SetFloat ("rand_reaction", 1.0f);
