@@ -4,7 +4,7 @@ using ArabicSupport;
 
 public class Camera_Zoom : MonoBehaviour
 {	
-	private int zoom_int;
+	private int zoom_step;
 	Camera camera;
 	// Use this for initialization
 	void Start () 
@@ -20,20 +20,20 @@ public class Camera_Zoom : MonoBehaviour
 public void zoom() {
 		// Increments before choosing, so presses from the start give 80, 100, 125, then 60,
 		// repeating.
-		zoom_int++;
-		if (zoom_int == 0) {
+		zoom_step++;
+		if (zoom_step == 0) {
 			camera.fieldOfView =   60 ;
 	
-	} else if(zoom_int ==1){
+	} else if(zoom_step ==1){
 		   camera.fieldOfView =  80 ;
 	
-	} else if(zoom_int ==2){
+	} else if(zoom_step ==2){
 		   camera.fieldOfView = 100 ;
 	
 	} else {
 		   camera.fieldOfView =    125 ;
 		// -1 makes the next increment land on 0.
-		zoom_int = -1;
+		zoom_step = -1;
 	}
 	
 }

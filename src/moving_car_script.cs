@@ -7,10 +7,10 @@ public class moving_car_script : MonoBehaviour {
 	public Transform[] pos_to_gen_gentle_man;
 	public Transform target_transform;
 	private int counter = 0;
-	private bool stop_for_seconds = false;
+	private bool is_stopped = false;
 	private bool yes_spawn = false;
 	public int spwan_gentle_man_agent_info = 0;
-	private int temp_var = 0;
+	private int passenger_index = 0;
 
 	
 	// Use this for initialization
@@ -20,7 +20,7 @@ public class moving_car_script : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(!stop_for_seconds){
+		if(!is_stopped){
 			float step = speed * Time.deltaTime;
 			transform.position = Vector3.MoveTowards(transform.position, target_transform.transform.position, step);
 			counter++;
@@ -31,22 +31,22 @@ public class moving_car_script : MonoBehaviour {
 				if(distance<=0.2f){
 					spawn_gentle_man();
 					// Once stopped, the car never moves again.
-					stop_for_seconds=true;
+					is_stopped=true;
 					
 				}
 			}
 			
 		}
 		if(yes_spawn){
-			// One passenger per frame, indexed by temp_var, until spwan_gentle_man_agent_info have
-			// spawned; both arrays need at least that many entries.
-			if(temp_var==spwan_gentle_man_agent_info){
+			// One passenger per frame, indexed by passenger_index, until spwan_gentle_man_agent_info
+			// have spawned; both arrays need at least that many entries.
+			if(passenger_index==spwan_gentle_man_agent_info){
 				yes_spawn = false;
 			}
 			else{
-				GameObject clone= Instantiate(gentleman_prefab[temp_var],pos_to_gen_gentle_man[temp_var].position,Quaternion.identity);
-				clone.SendMessage("my_spawn_is_gentleman_is",temp_var);
-				temp_var = temp_var+1;
+				GameObject clone= Instantiate(gentleman_prefab[passenger_index],pos_to_gen_gentle_man[passenger_index].position,Quaternion.identity);
+				clone.SendMessage("my_spawn_is_gentleman_is",passenger_index);
+				passenger_index = passenger_index+1;
 
 			}
 		}

@@ -66,20 +66,20 @@ public class tutorial : MonoBehaviour
 			Ray ray = main_camera.ScreenPointToRay(new Vector3(x, y, 0));
 			RaycastHit hit;	
 			
-			GameObject hitt;
+			GameObject hit_object;
 			if (Physics.Raycast(ray.origin, ray.direction * 1000, out hit, 1500,layerMask)) 
 			{
-				hitt =hit.transform.gameObject;
+				hit_object =hit.transform.gameObject;
 				// The root is compared so that a hit on any child collider of a soldier still
 				// counts.
-				hitt = hitt.transform.root.gameObject;
+				hit_object = hit_object.transform.root.gameObject;
 			}
 			else
-				hitt=null;
+				hit_object=null;
 			
-			if(hitt != null && hitt.tag == "enemy_soldier")
+			if(hit_object != null && hit_object.tag == "enemy_soldier")
 			{
-				hitt.GetComponent<enemy_movement2>().enabled = false;
+				hit_object.GetComponent<enemy_movement2>().enabled = false;
 				
 				Invoke("off_mouse_look_script",0.2f);
 				

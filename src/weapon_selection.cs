@@ -237,11 +237,11 @@ public class weapon_selection : MonoBehaviour {
 		}
 	}
 	
-	public void open_weapon(int temp_1)
+	public void open_weapon(int weapon_no)
 	{
 		guns [current_weapon].SetActive (false);
-		guns [temp_1].SetActive (true);
+		guns [weapon_no].SetActive (true);
 		
-		current_weapon = temp_1;
+		current_weapon = weapon_no;
 	}
 }
