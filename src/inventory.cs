@@ -50,19 +50,19 @@ public class inventory : MonoBehaviour
 
 	public void fill_bar()
 	{
-		int max_value = PlayerPrefs.GetInt (weapon_name);
+		int level = PlayerPrefs.GetInt (weapon_name);
 		
 		// Each level fills a fifth of the bar. For example, level 2 gives 0.4 and level 5 fills
 		// it.
-		bar_image.fillAmount = max_value * 0.2f;
+		bar_image.fillAmount = level * 0.2f;
 		
 		
-		if (max_value < final_value) 
+		if (level < final_value) 
 		{
-			max_value++;
+			level++;
 			// Shows the price of the next level. For example, at level 1 it shows
 			// upgrade_prices[2], so the array needs final_value+1 entries.
-			upgrade_price_text.text = upgrade_prices [max_value].ToString ();
+			upgrade_price_text.text = upgrade_prices [level].ToString ();
 		}
 		else
 		{
@@ -72,7 +72,7 @@ public class inventory : MonoBehaviour
 		
 		
 		// At the cap, this stays equal to the current level.
-		next_invent_no = max_value;		
+		next_invent_no = level;		
 	}
 	
 
